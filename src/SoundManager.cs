@@ -134,4 +134,49 @@ public class SoundManager : MonoBehaviour {
             child.GetComponent<AudioSource>().mute = false;
         }
     }
+
+    /// <summary>
+    /// The settings panel's sound button: mutes or unmutes every source and saves the choice.
+    /// </summary>
+    public void ToggleSound()
+    {
+        soundOn = soundOn == 1 ? 0 : 1;
+        if (soundOn == 1)
+        {
+            UnmuteAllSounds();
+        }
+        else
+        {
+            MuteAllSounds();
+        }
+        SaveSoundSettings();
+    }
+
+    /// <summary>
+    /// The settings panel's music button: stops or restarts the gameplay music and saves the
+    /// choice.
+    /// </summary>
+    public void ToggleMusic()
+    {
+        musicOn = musicOn == 1 ? 0 : 1;
+        if (musicOn == 1)
+        {
+            Play_GameplayMusic();
+        }
+        else
+        {
+            gameplayMusic.Stop();
+        }
+        SaveSoundSettings();
+    }
+
+    /// <summary>
+    /// Start reads both keys only when "SoundOn" exists, so they are always saved together.
+    /// </summary>
+    private void SaveSoundSettings()
+    {
+        PlayerPrefs.SetInt("SoundOn", soundOn);
+        PlayerPrefs.SetInt("MusicOn", musicOn);
+        PlayerPrefs.Save();
+    }
 }

@@ -1,0 +1,8 @@
+/// <summary>
+/// Data for one flower-shop level: its countdown in seconds.
+/// </summary>
+[System.Serializable]
+public struct FlowerShopLevel
+{
+    public int time;
+}
