@@ -98,7 +98,7 @@ namespace UnityEngine
         /// Where PlayerPrefs keep their file; the host may point it elsewhere.
         /// </summary>
         public static string persistentDataPath { get; set; } =
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UnityStandIn");
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "UnityStandIn");
 
         public static string loadedLevelName
         {
