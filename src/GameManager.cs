@@ -446,9 +446,8 @@ public class GameManager : MonoBehaviour
         // values. This keeps restarts intact.
         currentGFLevel = gardeningFlowersLevels[(level - 1)].Clone();
         timer = gardeningFlowersTimes[(level - 1)];
-        // This overwrites timerCoroutine without stopping a countdown that is already running.
-        // StartTimer is the variant that stops the old one first.
-        timerCoroutine = StartCoroutine("TimerCountdown");
+        // StartTimer stops a countdown that is already running, so a restart keeps one.
+        StartTimer();
 
         ResetSeedPanels();
 
