@@ -23,7 +23,7 @@ public class Timer : MonoBehaviour
         // 40 seconds.
         seconds = MemoryGameManager.startingTime % 60;
         minutes = (int)MemoryGameManager.startingTime / 60;
-        timer.text = seconds.ToString() + ":00";
+        timer.text = minutes.ToString() + ":" + (seconds < 10 ? "0" : "") + seconds.ToString();
         instance = this;
     }
     /// <summary>
