@@ -67,6 +67,7 @@ public class MemoryGameManager : MonoBehaviour
         }
         pairs = 0;
         levelsPassed = 0;
+        clickedCards.Clear();
 
         int randomBackSprite = Random.Range(0, cardBacks.Length);
         backImage = cardBacks[randomBackSprite];
