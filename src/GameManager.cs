@@ -362,14 +362,11 @@ public class GameManager : MonoBehaviour
 
         LoadDecorationFromPrefs();
 
-        // Saved sprite indexes are applied to the buttons in child order. This assumes there is
-        // one index per ChangeButtons child.
-        if (currentGDLevel.decorated)
+        // The loaded sprite indexes (saved, or each last image) are applied to the buttons in child
+        // order. This assumes there is one index per ChangeButtons child.
+        for (int i = 0; i < changeButtons.transform.childCount; i++)
         {
-            for (int i = 0; i < changeButtons.transform.childCount; i++)
-            {
-                changeButtons.transform.GetChild(i).gameObject.GetComponent<ChangeDecoration>().ChangeImage(currentGDLevel.indexesOfSprites[i]);
-            }
+            changeButtons.transform.GetChild(i).gameObject.GetComponent<ChangeDecoration>().ChangeImage(currentGDLevel.indexesOfSprites[i]);
         }
         
     }
