@@ -77,8 +77,7 @@ public class TrashCleaning : MonoBehaviour, IPointerEnterHandler {
                             clippedAnim.SetTrigger("clipped" + currentLevelNumber);
                         }
 
-                        StartCoroutine(ToolDrag.DisableClippingForSeconds(0.5f));
-                        GameManager.instance.RegisterAction(ToolType.Clippers);
+                        ToolDrag.toolBeingDragged.GetComponent<ToolDrag>().StartCoroutine(ToolDrag.DisableClippingForSeconds(0.5f));
                         gameObject.transform.parent.Find(gameObject.name + "HighLight").gameObject.SetActive(false);
                     }
                     // Each pass fades the item by 0.35 alpha and its highlight by 0.2. From 1 it
@@ -99,9 +98,9 @@ public class TrashCleaning : MonoBehaviour, IPointerEnterHandler {
                     gameObject.transform.parent.Find(gameObject.name + "HighLight").gameObject.GetComponent<Image>().color = highlightCol;
                     if (color.a <= 0)
                     {
-                        // Registered under the tool's type at this moment, which
-                        // DisableClippingForSeconds may already have changed to Seeds.
-                        GameManager.instance.RegisterAction(ToolDrag.toolBeingDragged.GetComponent<ToolDrag>().toolType);
+                        // Registered under the tool's type, but as Clippers for clippables, whose
+                        // tool DisableClippingForSeconds has just changed to Seeds.
+                        GameManager.instance.RegisterAction(draggableTypeNeeded == TrashType.Clippable ? ToolType.Clippers : ToolDrag.toolBeingDragged.GetComponent<ToolDrag>().toolType);
                         gameObject.transform.parent.Find(gameObject.name + "HighLight").gameObject.SetActive(false);
                         gameObject.SetActive(false);
                     }
