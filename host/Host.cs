@@ -48,7 +48,7 @@ public class Host
     }
 
     /// <summary>
-    /// Runs one command line, then one frame (a wait runs its frames).
+    /// Runs one command line in one frame (a wait runs its frames).
     /// </summary>
     public void Execute(string line)
     {
@@ -60,6 +60,20 @@ public class Host
         output.WriteLine("> " + text);
         string[] words = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string rest = text.Substring(words[0].Length).Trim();
+        int frames = words[0] == "wait" && float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)
+            ? Math.Max(1, (int)Math.Round(seconds / FrameTime)) : 1;
+        Engine.Step(FrameTime, () => Act(words, rest));
+        for (int i = 1; i < frames; i++)
+        {
+            Engine.Step(FrameTime);
+        }
+    }
+
+    /// <summary>
+    /// The command's own part, run in its frame where the event system's turn is.
+    /// </summary>
+    private void Act(string[] words, string rest)
+    {
         try
         {
             switch (words[0])
@@ -111,10 +125,6 @@ public class Host
                         words.Length > m + 1 ? string.Join(" ", words.Skip(m + 1)) : null);
                     break;
                 case "wait":
-                    for (int i = (int)Math.Round(Number(rest) / FrameTime); i > 1; i--)
-                    {
-                        Engine.Step(FrameTime);
-                    }
                     break;
                 case "show":
                     Show(Find(rest).transform, 0);
@@ -136,7 +146,6 @@ public class Host
         {
             output.WriteLine("host: " + e.Message);
         }
-        Engine.Step(FrameTime);
     }
 
     private static float Number(string word)

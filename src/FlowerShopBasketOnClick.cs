@@ -3,8 +3,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// Click handler for a basket option; the clicked Image's own sprite is what gets placed. A right
-/// basket also moves what was made into the basket set of its type.
+/// Click handler for a basket option; the clicked Image's own sprite is what gets placed. Choosing
+/// a basket of the other type moves what was made into the basket set of that type.
 /// </summary>
 public class FlowerShopBasketOnClick : MonoBehaviour, IPointerClickHandler
 {
@@ -12,10 +12,11 @@ public class FlowerShopBasketOnClick : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
+        // Any basket chosen takes what was made; only the one the order asks for is placed.
+        GameManager.instance.ChangeBasket(basketType);
         Sprite sprite = GetComponent<Image>().sprite;
         if (GameManager.instance.CheckIfCorrectSpriteClicked(sprite))
         {
-            GameManager.instance.ChangeBasket(basketType);
 
             // Made/Type1 or Made/Type2, named after the basket type.
             Transform basket = transform.parent.parent.Find("Made/" + basketType + "/Basket");

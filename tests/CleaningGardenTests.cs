@@ -24,11 +24,6 @@ public class CleaningGardenTests : GameTest
         yield return "drop";
     }
 
-    private void StartLevelOne()
-    {
-        Run("send Intro IntroLoading.LoadSpashScreen", "load Home", "send Canvas MenuManager.LoadScene Map", "click " + Levels + "Level1", "wait 1");
-    }
-
     private static string Hint()
     {
         return Get<Text>(Body + "HintCloud/Text").text;
@@ -37,7 +32,7 @@ public class CleaningGardenTests : GameTest
     [Fact]
     public void LevelOnePlaysToTheEnd()
     {
-        StartLevelOne();
+        OpenLevel(1);
         Run("drag " + Trash + "Trash1", "drop");
         Run(Clean("Rake", "Branch1").ToArray());
         Assert.True(Host.Find(Trash + "Trash1").activeSelf);
@@ -63,7 +58,7 @@ public class CleaningGardenTests : GameTest
     [Fact]
     public void RestartRestoresTheCounts()
     {
-        StartLevelOne();
+        OpenLevel(1);
         FieldInfo current = typeof(GameManager).GetField("currentCGLevel", BindingFlags.NonPublic | BindingFlags.Instance);
         Run("drag " + Trash + "Trash1", "drop " + Body + "TrashBin", "drag " + Trash + "Trash2", "drop " + Body + "TrashBin");
         Run(Clean("Rake", "Leaves1").ToArray());

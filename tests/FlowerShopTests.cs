@@ -9,15 +9,6 @@ public class FlowerShopTests : GameTest
     private static readonly string[] parts = { "Basket", "Canvas", "Flowers", "Ribbon", "Card", "Card2" };
 
     /// <summary>
-    /// From the map to the flower shop level at map level n.
-    /// </summary>
-    private string OpenLevel(int n)
-    {
-        return Run("send Intro IntroLoading.LoadSpashScreen", "load Home", "send Canvas MenuManager.LoadScene Map",
-            "send GameManager GameManager.UnlockLevel " + n, "load Map", "click " + Levels + "Level" + n, "wait 1");
-    }
-
-    /// <summary>
     /// Level 1 played before: the tutorial is passed. Each order asks basket, canvas, flowers, ribbon.
     /// </summary>
     [Fact]

@@ -13,8 +13,8 @@ public class FruitSliceTests : GameTest
     /// </summary>
     private void StartFruitSlice()
     {
-        Run("send Intro IntroLoading.LoadSpashScreen", "load Home", "send Canvas MenuManager.LoadScene Map",
-            "send " + Levels + "Level5 LevelOnMapScript.ShowMiniPopUp");
+        OpenMap();
+        Run("send " + Levels + "Level5 LevelOnMapScript.ShowMiniPopUp");
         StartMiniGame.miniGameType = MiniGameType.FruitSlice;
         Run("click Canvas/MapMenu/AnimationHolder/Body/Scroll View/Viewport/Map/MiniPopUps/MiniPopUp5/Body/StartMiniGame");
         Assert.Equal("MiniGameFruitSlice", Application.loadedLevelName);

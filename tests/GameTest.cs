@@ -46,6 +46,23 @@ public abstract class GameTest : IDisposable
         return output.ToString().Substring(start);
     }
 
+    /// <summary>
+    /// From Intro through Splash and Home to the map.
+    /// </summary>
+    protected string OpenMap()
+    {
+        return Run("send Intro IntroLoading.LoadSpashScreen", "load Home", "send Canvas MenuManager.LoadScene Map");
+    }
+
+    /// <summary>
+    /// From the start to the level at map level n, unlocked as if the levels before were played.
+    /// </summary>
+    protected string OpenLevel(int mapLevel)
+    {
+        return OpenMap() + Run("send GameManager GameManager.UnlockLevel " + mapLevel, "load Map",
+            "click " + Levels + "Level" + mapLevel, "wait 1");
+    }
+
     protected static T Get<T>(string path)
     {
         return Host.Find(path).GetComponent<T>();

@@ -29,12 +29,6 @@ public class GardenDecorationTests : GameTest, IDisposable
         base.Dispose();
     }
 
-    private void OpenLevel(int mapLevel)
-    {
-        Run("send Intro IntroLoading.LoadSpashScreen", "load Home", "send Canvas MenuManager.LoadScene Map",
-            "send GameManager GameManager.UnlockLevel " + mapLevel, "load Map", "click " + Levels + "Level" + mapLevel, "wait 1");
-    }
-
     private static string[] Shown()
     {
         return Host.Find(Body + "Garden").transform.Cast<Transform>().Select(t => t.GetComponent<Image>().sprite.name).ToArray();
@@ -67,7 +61,7 @@ public class GardenDecorationTests : GameTest, IDisposable
     {
         OpenLevel(6);
         string privateFolder = Path.Combine(Application.persistentDataPath, "GardenPictures");
-        Run("send ScreenShot ScreenShot.ScreenShotStart", "wait 0.15");
+        Run("send ScreenShot ScreenShot.ScreenShotStart", "wait 0.2");
         Assert.False(Host.Find(Body + "UI").activeSelf);
         Run("wait 0.4");
         Assert.True(Host.Find(Body + "UI").activeSelf);

@@ -7,15 +7,6 @@ public class GardeningFlowersTests : GameTest
     private const string Body = "Canvas/GardeningFlowers/AnimationHolder/Body/";
 
     /// <summary>
-    /// From the map, as a user who has reached map level n.
-    /// </summary>
-    private void Open(int mapLevel)
-    {
-        Run("send Intro IntroLoading.LoadSpashScreen", "load Home", "send Canvas MenuManager.LoadScene Map",
-            "send GameManager GameManager.UnlockLevel " + mapLevel, "load Map", "click " + Levels + "Level" + mapLevel, "wait 1");
-    }
-
-    /// <summary>
     /// Drags one tool onto each of the two lots of level 1, then waits for the step to show.
     /// </summary>
     private void Step(string tool1, string tool2)
@@ -43,7 +34,7 @@ public class GardeningFlowersTests : GameTest
     [Fact]
     public void LevelOneGrowsFlowersThenVegetablesToTheEnd()
     {
-        Open(3);
+        OpenLevel(3);
         Assert.Contains("GardeningFlowers", Run("scene"));
         Assert.False(Host.Find(Body + "Lots/Lot3").activeSelf);
         Assert.Equal("x1", Get<Text>(Body + "Goals/Goal2/Count").text);
@@ -74,7 +65,7 @@ public class GardeningFlowersTests : GameTest
     [Fact]
     public void CountdownAfterRestartLosesOneSecondASecond()
     {
-        Open(7);
+        OpenLevel(7);
         Assert.Equal(3, Enumerable.Range(1, 4).Count(n => Host.Find(Body + "Lots/Lot" + n).activeSelf));
         Run("wait 3", "click " + Body + "RestartButton");
         Assert.Equal(120, GameManager.instance.timer);

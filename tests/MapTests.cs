@@ -5,6 +5,23 @@ using Xunit;
 public class MapTests : GameTest
 {
     [Fact]
+    public void StartReachesTheMapAndLevelOneThroughTheTransition()
+    {
+        OpenMap();
+        Assert.Equal("Map", Application.loadedLevelName);
+        Run("click " + Levels + "Level2");
+        Assert.Equal("Map", Application.loadedLevelName);
+        Assert.Equal(1, Get<AudioSource>("SoundManager/buttonClick").plays);
+
+        Run("click " + Levels + "Level1");
+        Assert.Equal("TransitionScene", Application.loadedLevelName);
+        Run("wait 1");
+        Assert.Equal("CleaningGarden1", Application.loadedLevelName);
+        Assert.Equal(GameManager.instance.cleaningGardenLevels[0].instructions[0],
+            Get<Text>("Canvas/CleaningGardenView/AnimationHolder/Body/HintCloud/Text").text);
+    }
+
+    [Fact]
     public void FinishedLevelShowsOnTheMapAfterAFreshStart()
     {
         Run("load Map", "click " + Levels + "Level1", "send GameManager GameManager.FinishLevel false");

@@ -10,8 +10,8 @@ public class MemoryGameTests : GameTest
     /// </summary>
     private void StartMemoryGame(params string[] then)
     {
-        Run("send Intro IntroLoading.LoadSpashScreen", "load Home", "send Canvas MenuManager.LoadScene Map",
-            "send " + Levels + "Level5 LevelOnMapScript.ShowMiniPopUp",
+        OpenMap();
+        Run("send " + Levels + "Level5 LevelOnMapScript.ShowMiniPopUp",
             "click " + Levels.Replace("Levels", "MiniPopUps") + "MiniPopUp5/Body/StartMiniGame");
         Run(then);
     }

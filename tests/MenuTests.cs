@@ -8,7 +8,8 @@ public class MenuTests : GameTest
     [Fact]
     public void BackKeyInALevelAndTheDialogsWayBackToTheMap()
     {
-        Run("load Map", "send GameManager GameManager.UnlockLevel 3", "load Map", "click " + Levels + "Level3", "wait 1", "key Escape");
+        OpenLevel(3);
+        Run("key Escape");
         Assert.True(Get<Menu>("Canvas/PopUps/PopUpDialogBackToMap").IsOpen);
 
         string printed = Run("send Canvas MenuManager.BackToMap", "wait 1");

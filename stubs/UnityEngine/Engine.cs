@@ -278,24 +278,29 @@ namespace UnityEngine
             sceneToLoad = name;
         }
 
+        private static List<MonoBehaviour> Live()
+        {
+            return AllObjects().Where(g => g.activeInHierarchy)
+                .SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(mb => mb.awoken && mb.enabled).ToList();
+        }
+
         /// <summary>
-        /// Runs one frame: Start, Update, Invoke, coroutines, the end of the frame, destruction and
-        /// the scene load asked for during the frame.
+        /// Runs one frame: Start, the frame's input (as the event system's turn), Update, Invoke,
+        /// coroutines, the end of the frame, destruction and the scene load asked for during it.
         /// </summary>
-        public static void Step(float deltaTime)
+        public static void Step(float deltaTime, Action input = null)
         {
             frame++;
             now += deltaTime;
             Time.deltaTime = deltaTime;
 
-            List<MonoBehaviour> live = AllObjects().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(mb => mb.awoken && mb.enabled).ToList();
-            foreach (MonoBehaviour mb in live.Where(mb => !mb.started))
+            foreach (MonoBehaviour mb in Live().Where(mb => !mb.started))
             {
                 mb.started = true;
                 Call(mb, "Start");
             }
-            foreach (MonoBehaviour mb in live)
+            input?.Invoke();
+            foreach (MonoBehaviour mb in Live().Where(mb => mb.started))
             {
                 if (!mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy)
                 {
