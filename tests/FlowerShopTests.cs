@@ -46,4 +46,19 @@ public class FlowerShopTests : GameTest
         Assert.False(Host.Find(Body + "Made/Type1/Basket").activeSelf);
         Assert.False(Host.Find(Body + "CheckButton").activeSelf);
     }
+
+    [Fact]
+    public void OtherBasketTypeTakesWhatWasMade()
+    {
+        OpenLevel(4);
+        Run("click " + Body + "Order/Icon", "click " + Body + "CanvasOptions/Canvas1", "click " + Body + "BasketOptions/Type2Basket1");
+        Assert.Contains("Flash", Get<Animator>(Body + "Order/RedCover").triggers);
+        Assert.False(Host.Find(Body + "Made/Type1/Canvas").activeSelf);
+        Assert.True(Host.Find(Body + "Made/Type2/Canvas").activeSelf);
+
+        Run("click " + Body + "BasketOptions/Type1Basket1");
+        Assert.True(Host.Find(Body + "Made/Type1/Canvas").activeSelf);
+        Assert.Equal("Type1Basket1", Get<Image>(Body + "Made/Type1/Basket").sprite.name);
+        Assert.False(Host.Find(Body + "Made/Type2/Canvas").activeSelf);
+    }
 }
