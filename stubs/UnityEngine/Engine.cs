@@ -31,6 +31,7 @@ namespace UnityEngine
         internal static readonly List<Pending> invokes = new List<Pending>();
         private static readonly List<Pending> destroys = new List<Pending>();
         private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         private static bool building;
         private static string sceneToLoad;
         internal static double now;
@@ -111,18 +112,21 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Looked up once a type and name, since Start and Update are called by name every frame.
+        /// </summary>
         internal static MethodInfo FindMethod(Type type, string name)
         {
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            if (methods.TryGetValue((type, name), out MethodInfo found))
             {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(mi => mi.Name == name && mi.GetParameters().Length == 0);
-                if (m != null)
-                {
-                    return m;
-                }
+                return found;
             }
-            return null;
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+            {
+                found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(mi => mi.Name == name && mi.GetParameters().Length == 0);
+            }
+            return methods[(type, name)] = found;
         }
 
         /// <summary>
@@ -312,7 +316,6 @@ namespace UnityEngine
                 invokes.Remove(p);
                 Call((MonoBehaviour)p.target, p.methodName);
             }
-            StopInactiveCoroutines();
             foreach (Coroutine c in coroutines.Where(c => !c.endOfFrame && c.readyFrame <= frame && c.resumeAt <= now + 1e-6).ToList())
             {
                 if (coroutines.Contains(c))

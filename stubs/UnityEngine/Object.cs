@@ -383,6 +383,10 @@ namespace UnityEngine
             {
                 Engine.AwakePending(gameObject);
             }
+            else if (was && !gameObject.activeInHierarchy)
+            {
+                Engine.StopInactiveCoroutines();
+            }
         }
 
         public Transform GetChild(int index)
