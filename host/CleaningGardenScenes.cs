@@ -42,7 +42,7 @@ public static partial class Scenes
         GameObject tools = Obj("Tools", body, true, "Tools");
         foreach (ToolType type in new[] { ToolType.Rake, ToolType.Broom, ToolType.Clippers, ToolType.CleaningLiquid, ToolType.Sponge, ToolType.Duster })
         {
-            GameObject tool = Obj(type.ToString(), tools, type == ToolType.Rake);
+            GameObject tool = Obj(type.ToString(), tools, false);
             tool.transform.position = new Vector3(100 + 150 * (int)type, 150, 0);
             Add<ToolDrag>(tool).toolType = type;
             Add<Animator>(tool);

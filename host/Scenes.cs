@@ -190,7 +190,11 @@ public static partial class Scenes
             Img(Obj("Status", level), null);
             Img(Obj("Finished", level, false), "LevelFinished");
             GameObject popUp = Obj("MiniPopUp" + (i + 1), miniPopUps, false);
-            Add<StartMiniGame>(At(popUp, "Body/StartMiniGame"));
+            // StartMiniGame reads miniGamesLevelUnlock[index - 4]: mini-games unlock from level 5 on.
+            if (i >= 4)
+            {
+                Add<StartMiniGame>(At(popUp, "Body/StartMiniGame"));
+            }
         }
     }
 

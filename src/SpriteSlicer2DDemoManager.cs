@@ -23,8 +23,7 @@ public class SpriteSlicer2DDemoManager : MonoBehaviour
 
     private int points;
     /// <summary>
-    /// The pointer's world position in the last frame, kept whether held or not, so a fresh press
-    /// starts a fresh path.
+    /// The pointer's world position in the last frame; a fresh press starts its path where it is pressed.
     /// </summary>
     private Vector2 lastPosition;
 
@@ -36,6 +35,10 @@ public class SpriteSlicer2DDemoManager : MonoBehaviour
     private void Update()
     {
         Vector2 position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        if (Input.GetMouseButtonDown(0))
+        {
+            lastPosition = position;
+        }
         if (Input.GetMouseButton(0))
         {
             // Destroy takes effect at the end of the frame, so the children stay put while this

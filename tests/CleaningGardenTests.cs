@@ -33,12 +33,14 @@ public class CleaningGardenTests : GameTest
     public void LevelOnePlaysToTheEnd()
     {
         OpenLevel(1);
+        Assert.False(Host.Find(Body + "Tools/Rake").activeSelf);
         Run("drag " + Trash + "Trash1", "drop");
         Run(Clean("Rake", "Branch1").ToArray());
         Assert.True(Host.Find(Trash + "Trash1").activeSelf);
         Assert.Equal(1f, Get<Image>(Trash + "Branch1").color.a);
         Run("drag " + Trash + "Trash1", "drop " + Body + "TrashBin", "drag " + Trash + "Trash2", "drop " + Body + "TrashBin");
         Assert.Equal("用耙子把落叶耙走!", Hint());
+        Assert.True(Host.Find(Body + "Tools/Rake").activeSelf);
         Run(Clean("Rake", "Leaves1", "Leaves2").Concat(Clean("Broom", "Litter1")).Concat(Clean("Clippers", "Branch1", "Branch2")).ToArray());
         Assert.False(Host.Find(Trash + "Branch2").activeSelf);
         Assert.Equal("用清洁剂喷洒污渍!", Hint());

@@ -48,6 +48,18 @@ public class FlowerShopTests : GameTest
     }
 
     [Fact]
+    public void RestartStartsTheLevelAgain()
+    {
+        OpenLevel(4);
+        Run("click " + Body + "Order/Icon", "click " + Body + "CanvasOptions/Canvas1", "wait 5");
+        Run("click " + Body + "RestartButton", "wait 1");
+        Assert.False(Host.Find(Body + "Made/Type1/Canvas").activeSelf);
+        Assert.False(Host.Find(Body + "Order/Type1").activeSelf);
+        Assert.Equal("3", Get<Text>(Body + "Order/Icon/Text").text);
+        Assert.Equal("1 : 59", Get<Text>(Body + "Timer/Text").text);
+    }
+
+    [Fact]
     public void OtherBasketTypeTakesWhatWasMade()
     {
         OpenLevel(4);

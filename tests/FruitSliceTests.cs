@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,17 +22,22 @@ public class FruitSliceTests : GameTest
     }
 
     /// <summary>
-    /// Moves the pointer across the first `count` fruit there are now, the button held or not.
+    /// Moves the pointer across the first `count` fruit there are now, the button held or not:
+    /// from left of each fruit to its right, then the button is let go.
     /// </summary>
     private void Sweep(bool held, int count = int.MaxValue)
     {
-        foreach (Vector3 p in Host.Find("FruitSpawner").transform.Cast<Transform>().Take(count).Select(t => t.position).ToList())
+        string button = held ? " held" : "";
+        foreach (Vector3 p in FruitPositions.Take(count).ToList())
         {
-            Run(FormattableString.Invariant($"mouse {p.x - 100} {p.y}"),
-                FormattableString.Invariant($"mouse {p.x + 100} {p.y}{(held ? " held" : "")}"),
+            Run(FormattableString.Invariant($"mouse {p.x - 100} {p.y}{button}"),
+                FormattableString.Invariant($"mouse {p.x + 100} {p.y}{button}"),
                 FormattableString.Invariant($"mouse {p.x + 100} {p.y}"));
         }
     }
+
+    private static IEnumerable<Vector3> FruitPositions =>
+        Host.Find("FruitSpawner").transform.Cast<Transform>().Select(t => t.position);
 
     private static int Score => int.Parse(Get<Text>(Points).text);
 
@@ -65,6 +71,12 @@ public class FruitSliceTests : GameTest
         StartFruitSlice();
         Run("wait 3");
         Sweep(false);
+        Assert.Equal(0, Score);
+        // A press starts its path where it is pressed, not where the pointer rested before.
+        Vector3 fruit = FruitPositions.First();
+        Run(FormattableString.Invariant($"mouse {fruit.x} {fruit.y - 150}"),
+            FormattableString.Invariant($"mouse {fruit.x} {fruit.y + 150} held"),
+            FormattableString.Invariant($"mouse {fruit.x} {fruit.y + 150}"));
         Assert.Equal(0, Score);
         Sweep(true, 1);
         Assert.Equal(1, Score);

@@ -31,6 +31,7 @@ namespace UnityEngine
     {
         private static readonly HashSet<KeyCode> released = new HashSet<KeyCode>();
         private static bool mouseHeld;
+        private static bool mousePressed;
 
         public static Vector3 mousePosition { get; private set; }
 
@@ -44,6 +45,14 @@ namespace UnityEngine
             return button == 0 && mouseHeld;
         }
 
+        /// <summary>
+        /// True in the frame the button went down.
+        /// </summary>
+        public static bool GetMouseButtonDown(int button)
+        {
+            return button == 0 && mousePressed;
+        }
+
         public static void ReleaseKey(KeyCode key)
         {
             released.Add(key);
@@ -52,12 +61,14 @@ namespace UnityEngine
         public static void SetMouse(Vector3 position, bool held)
         {
             mousePosition = position;
+            mousePressed = held && !mouseHeld;
             mouseHeld = held;
         }
 
         internal static void EndFrame()
         {
             released.Clear();
+            mousePressed = false;
         }
 
         internal static void Clear()
