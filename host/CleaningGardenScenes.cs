@@ -74,9 +74,7 @@ public static partial class Scenes
         Add<TrashBinDrop>(bin);
         Add<Animator>(bin);
         Img(Obj("Trash", bin), null);
-        GameObject restart = Obj("RestartButton", body);
-        Add<Animator>(restart);
-        Add<RestartButtonOnClick>(restart);
+        RestartButton(body);
     }
 
     /// <summary>

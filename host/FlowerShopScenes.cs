@@ -104,8 +104,6 @@ public static partial class Scenes
         Parts(At(character, "Basket"), "Type1");
         Parts(At(character, "Basket"), "Type2");
         Txt(Obj("Text", Obj("Timer", body, true, "Timer")));
-        GameObject restart = Obj("RestartButton", body);
-        Add<Animator>(restart);
-        Add<RestartButtonOnClick>(restart);
+        RestartButton(body);
     }
 }

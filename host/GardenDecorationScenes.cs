@@ -39,9 +39,7 @@ public static partial class Scenes
             change.image = Img(Obj(name, garden), null);
             change.image.sprite = change.images[2];
         }
-        GameObject restart = Obj("RestartButton", ui);
-        Add<Animator>(restart);
-        Add<RestartButtonOnClick>(restart);
+        RestartButton(ui);
         Img(Obj("SaveButton", ui), "SaveButton");
         Img(Obj("PictureButton", ui), "PictureButton");
 

@@ -57,9 +57,7 @@ public static partial class Scenes
         }
         Txt(Obj("Text", Obj("Timer", body, tag: "Timer")));
         Add<Animator>(At(body, "CharacterHolder/AnimationHolder"));
-        GameObject restart = Obj("RestartButton", body);
-        Add<Animator>(restart);
-        Add<RestartButtonOnClick>(restart);
+        RestartButton(body);
 
         GameObject tutorial = Obj("Tutorial", body);
         Add<Animator>(tutorial);

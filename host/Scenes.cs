@@ -88,6 +88,16 @@ public static partial class Scenes
     }
 
     /// <summary>
+    /// A level scene's restart button: RestartButtonOnClick with the Animator it triggers.
+    /// </summary>
+    private static void RestartButton(GameObject parent)
+    {
+        GameObject restart = Obj("RestartButton", parent);
+        Add<Animator>(restart);
+        Add<RestartButtonOnClick>(restart);
+    }
+
+    /// <summary>
     /// A level scene's Canvas: Canvas, MenuManager and the pop-ups, each a Menu with its Animator.
     /// </summary>
     public static GameObject Canvas()
