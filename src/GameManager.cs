@@ -394,11 +394,10 @@ public class GameManager : MonoBehaviour
             currentGDLevel.decorated = true;
             int res;
             string keyString = PlayerPrefs.GetString("GD" + levelNumber);
-            // Parses one character at a time and skips the commas. This only reads back correctly
-            // when every saved index is a single digit, 0 to 9.
-            for (int i = 0; i < keyString.Length; i++)
+            // Reads each index between the commas and skips the empty piece after the last one.
+            foreach (string index in keyString.Split(','))
             {
-                if (int.TryParse(keyString[i].ToString(), out res))
+                if (int.TryParse(index, out res))
                 { 
                     currentGDLevel.indexesOfSprites.Add(res);
                 }

@@ -117,12 +117,8 @@ public class GlobalVariables : MonoBehaviour
     // Save to player prefs level that should player after loading game
     public static void SaveNextToPlay()
     {
-        // A value of 1 is never written. When no key exists, loading yields 1.
-        if (nextToPlay != 1)
-        {
-            PlayerPrefs.SetInt("Next", nextToPlay);
-            PlayerPrefs.Save();
-        }
+        PlayerPrefs.SetInt("Next", nextToPlay);
+        PlayerPrefs.Save();
     }
 
     // Load from player prefs level that should player after loading game

@@ -316,7 +316,7 @@ public class MemoryGameManager : MonoBehaviour
         {
             case 1:
                 x = -distanceBetweenCards / 2f;
-                y = distanceBetweenCards;
+                y = distanceBetweenCards / 2f;
                 for (int i = 1; i < randomizedIndices.Count + 1; i++)
                 {
                     cards[i - 1].index = randomizedIndices[i - 1];

@@ -42,6 +42,11 @@ public class ProgressTests : GameTest
         Assert.True(GlobalVariables.CGTutorialPassed);
         Assert.False(GlobalVariables.GFTutorialPassed);
         Assert.True(GlobalVariables.FSTutorialPassed);
+
+        GlobalVariables.nextToPlay = 1;
+        GlobalVariables.SaveNextToPlay();
+        StartHost();
+        Assert.Equal(1, GlobalVariables.nextToPlay);
     }
 
     [Fact]
